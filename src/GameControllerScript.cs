@@ -36,7 +36,7 @@ public class GameControllerScript : MonoBehaviour {
 	}
 	
 	public void ForceWinLevel(){
-		
+		winblock.GetComponent<WinBlock> ().WinSequence ();
 	}
 	public void Reload(){
 		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
@@ -71,5 +71,7 @@ public class GameControllerScript : MonoBehaviour {
 		}
 	}
 
-	public void ForceWinGame(){}
+	public void ForceWinGame(){
+		ForceWinLevel ();
+	}
 }
