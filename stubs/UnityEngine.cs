@@ -13,6 +13,10 @@ namespace UnityEngine {
 	public class Object {
 		public string name;
 
+		public override string ToString () {
+			return name + " (" + GetType () + ")";
+		}
+
 		// The object goes at the end of the frame.
 		public static void Destroy (Object obj) {
 			Engine.destroyed.Add (obj);
@@ -170,7 +174,7 @@ namespace UnityEngine {
 		public Vector3 up {
 			get {
 				float z = eulerAngles.z * MathF.PI / 180;
-				return new Vector3 (-MathF.Sin (z), MathF.Cos (z), 0);
+				return new Vector3 (0 - MathF.Sin (z), MathF.Cos (z), 0);
 			}
 		}
 
