@@ -50,7 +50,7 @@ namespace UnityEngine {
 
 		public bool activeSelf { get { return active; } }
 
-		public bool activeInHierarchy {
+		internal bool activeInHierarchy {
 			get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
