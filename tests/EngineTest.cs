@@ -5,8 +5,8 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 public abstract class EngineTest {
-	protected EngineTest () {
-		Engine.Reset ();
+	protected EngineTest (string scene = "") {
+		Engine.Reset (scene);
 	}
 
 	protected static T Make<T> (string name, string tag = "Untagged") where T : Component, new() {

@@ -4,8 +4,7 @@ using Xunit;
 
 public class LevelTests : EngineTest {
 
-	public LevelTests () {
-		Engine.Reset ("7");
+	public LevelTests () : base ("7") {
 	}
 
 	WinBlock WinBlock () {
