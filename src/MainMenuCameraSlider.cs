@@ -99,10 +99,10 @@ public class MainMenuCameraSlider : MonoBehaviour {
 		if (finalIndex >= 3) {
 			World = W3pos.transform;
 		}
-		// The index is stored even while a slide is running. That slide keeps its old target,
-		// because no new move starts until moving is false.
-		cam.GetComponent<MainMenuCameraScript> ().isViewingThisWorld = finalIndex;
+		// No new move starts until moving is false, so a click during a slide leaves the index
+		// with the world the camera is sliding to.
 		if (!moving) {
+			cam.GetComponent<MainMenuCameraScript> ().isViewingThisWorld = finalIndex;
 			Debug.Log ("World:" + World);
 			Debug.Log ("finalIndex: " + finalIndex);
 			StartCoroutine (MoveCamera (World, cam));

@@ -91,6 +91,8 @@ public class MenuTests : EngineTest {
 		Assert.Equal (2, cam.isViewingThisWorld);
 		Engine.Frames (10);
 		Assert.InRange (cam.transform.position.x, 10.5f, 19.5f);
+		Click (right);
+		Assert.Equal (2, cam.isViewingThisWorld);
 		Engine.Frames (20);
 		Assert.Equal (20, cam.transform.position.x, 2);
 	}
